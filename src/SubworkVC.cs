@@ -206,16 +206,16 @@ public class SubworkVC : MonoBehaviour
         {
             int i = Random.Range(0, 10);
             h.script._mandoo_stats.mandoo_arr[h.script._mandoo_stats.unactive_mandoo_num[i]].recipe = h.script._mandoo_stats.mandoo_arr[h.script._mandoo_stats.unactive_mandoo_num[i]].recipe + a;
-            h.script._mandoo_stats.check_mandooGrade();
-
+            // The popup reads position i before check_mandooGrade rebuilds the list.
             h.script._world.system_POP_SubworkReward_1(n, i, a);// 만두
+            h.script._mandoo_stats.check_mandooGrade();
         }else
         {
             int i = Random.Range(0, h.script._mandoo_stats.unactive_mandoo_num.Count);
             h.script._mandoo_stats.mandoo_arr[h.script._mandoo_stats.unactive_mandoo_num[i]].recipe = h.script._mandoo_stats.mandoo_arr[h.script._mandoo_stats.unactive_mandoo_num[i]].recipe + a;
-            h.script._mandoo_stats.check_mandooGrade();
-
+            // The popup reads position i before check_mandooGrade rebuilds the list.
             h.script._world.system_POP_SubworkReward_1(n, i, a);// 만두
+            h.script._mandoo_stats.check_mandooGrade();
         }
     }
 

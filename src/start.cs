@@ -42,8 +42,8 @@ public class start : MonoBehaviour {
         check_lang();
         check_intro_sound();
 
-        // first_time is only read here, so the language popup opens on every launch while
-        // Playerfirstplay stays 0.
+        // btn_Language saves Playerfirstplay as 1, so the language popup opens only until a
+        // language is chosen.
         if (singletone.Instance.first_time.Equals(0))
         {
             pop_lang_selet.SetActive(true);
@@ -80,6 +80,7 @@ public class start : MonoBehaviour {
         sound_object.GetComponent<AudioSource>().PlayOneShot(sound_menu_intro[1], 1f);
 
         PlayerPrefs.SetString("lang_num", singletone.Instance.lang_num.ToString());
+        PlayerPrefs.SetString("Playerfirstplay", "1");
         PlayerPrefs.Save();
 
         btn_pop_lang_unactive();
