@@ -11,7 +11,7 @@ namespace UnityEngine
     public class Object
     {
         public string name;
-        public bool destroyed;
+        internal bool destroyed;
 
         public static void Destroy(Object obj, float t = 0f) { Engine.destroy((GameObject)obj, t); }
 
@@ -40,7 +40,7 @@ namespace UnityEngine
     {
         public Transform transform;
         public bool activeSelf = true;
-        public bool live = true;
+        internal bool live = true;
         public List<Component> components = new List<Component>();
 
         public GameObject(string name = "GameObject")
@@ -105,7 +105,6 @@ namespace UnityEngine
         {
             Engine.start_routine(this, methodName, (IEnumerator)Engine.method(GetType(), methodName).Invoke(this, null));
         }
-        public void StartCoroutine(IEnumerator routine) { Engine.start_routine(this, null, routine); }
         public void StopCoroutine(string methodName) { Engine.cancel(this, methodName, true); }
         public void StopAllCoroutines() { Engine.cancel(this, null, true); }
     }
