@@ -7,8 +7,6 @@ using Xunit;
 
 public class GameTests : Play
 {
-    static int recipes { get { return g._mandoo_stats.mandoo_arr.Sum(m => m.recipe); } }
-
     [Fact]
     public void a_saved_game_loads_before_it_is_drawn_and_dough_refills_for_the_time_away()
     {

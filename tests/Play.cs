@@ -14,6 +14,7 @@ public abstract class Play
     protected static GameScripts g { get { return h.script; } }
     protected static world_stats w { get { return h.script._world; } }
     protected static string popup { get { return w.system_text.text; } }
+    protected static int recipes { get { return g._mandoo_stats.mandoo_arr.Sum(m => m.recipe); } }
 
     protected Play()
     {

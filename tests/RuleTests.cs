@@ -1,11 +1,8 @@
-using System.Linq;
 using UnityEngine.Advertisements;
 using Xunit;
 
 public class RuleTests : Play
 {
-    static int recipes { get { return g._mandoo_stats.mandoo_arr.Sum(m => m.recipe); } }
-
     [Fact]
     public void short_of_gold_nothing_is_bought_or_changed()
     {
