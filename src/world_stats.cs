@@ -300,6 +300,7 @@ public class world_stats : MonoBehaviour {
 
     void OnApplicationQuit() {
         world_data();
+        Save_QuestData();
         subwork_data();
         singletone.Instance.Check_lasttime_FD();
     }

@@ -331,5 +331,6 @@ public class GameTests : Play
         Assert.Equal(99, w.dough_now);
         Assert.Equal(200, g._source_stats.source_arr[0].count);
         Assert.Equal(20, w.refill_dough);
+        Assert.Equal(1, g._questVC.totaldough);
     }
 }
