@@ -26,10 +26,10 @@ public class move : MonoBehaviour
                 // develop is the excluded maximum of the recipe roll in recipe_get_basic, and 0 to
                 // 4 passes. A lower value gives better odds: 8 gives 5/8, 9 gives 5/9 and 10 gives
                 // 1/2.
-                effect_move_sub(8,0f,0f,1.0f);
+                effect_move_sub(9,0f,0f,1.0f);
                 break;
             case 1: //개발
-                effect_move_sub(9, 0f, 0f, 1.01f);
+                effect_move_sub(8, 0f, 0f, 1.01f);
                 break;
             case 2: //생산
                 effect_move_sub(10, 0.02f, 0.02f, 1.0f);

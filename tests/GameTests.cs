@@ -179,7 +179,7 @@ public class GameTests : Play
         run("call move btn_move 3");
         Assert.Equal(1.03f, g._move.price_moveUp);
         run("call move btn_move 1");
-        Assert.Equal((9, 1.01f, 0f), (g._move.develop_moveUp, g._move.price_moveUp, g._move.produce_rate_moveUp));
+        Assert.Equal((8, 1.01f, 0f), (g._move.develop_moveUp, g._move.price_moveUp, g._move.produce_rate_moveUp));
         Assert.Equal(3, g._questVC.Move_count);
     }
 

@@ -77,7 +77,7 @@ public class RuleTests : Play
     {
         game("call move btn_move 0");
         Assert.Equal("You already sell here.", popup);
-        Assert.Equal((0, 0, 8), (w.move_stats, g._questVC.Move_count, g._move.develop_moveUp));
+        Assert.Equal((0, 0, 9), (w.move_stats, g._questVC.Move_count, g._move.develop_moveUp));
     }
 
     [Fact]
