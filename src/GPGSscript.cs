@@ -40,8 +40,11 @@ public class GPGSscript : Singleton<GPGSscript> {
             ShowLeaderboardUI();
         }
         else {
-            GPGSscript.GetInstance.LoginGPGS();
-            ShowLeaderboardUI();
+            Social.localUser.Authenticate((bool success)=> {
+                GPGSscript.GetInstance.LoginCallBackGPGS(success);
+                if(success)
+                    ShowLeaderboardUI();
+            });
         }
     }
 
@@ -63,6 +66,7 @@ public class GPGSscript : Singleton<GPGSscript> {
                 if(success)
                     Social.ShowAchievementsUI();
             });
+            return;
         }
 
         Social.ShowAchievementsUI();

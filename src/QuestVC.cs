@@ -29,7 +29,7 @@ public class QuestVC : MonoBehaviour
     [System.Serializable]
     public class quest
     {
-        public int quest_stats;
+        public long quest_stats;
         public int quest_stats_max;
         public int quest_stats_completed;
         public GameObject button;
@@ -55,9 +55,8 @@ public class QuestVC : MonoBehaviour
     {
         quest_alarm.SetActive(false);
 
-        // The long totals are cast to int, so progress wraps once a total passes int.MaxValue.
-        Quest_arr[0].quest_stats = (int)totaldough;
-        Quest_arr[1].quest_stats = (int)total_mandoo_sellcount;
+        Quest_arr[0].quest_stats = totaldough;
+        Quest_arr[1].quest_stats = total_mandoo_sellcount;
         Quest_arr[2].quest_stats = h.script._mandoo_stats.mandoo_arr[(int)mandooname.골든주1].sellcount;
         Quest_arr[3].quest_stats = h.script._mandoo_stats.mandoo_arr[(int)mandooname.골든주2].sellcount;
         Quest_arr[4].quest_stats = ADdough_count;
@@ -65,13 +64,13 @@ public class QuestVC : MonoBehaviour
         Quest_arr[6].quest_stats = h.script._upgradeVC.upgrade_arr[(int)upgrade.판매주기].level;
         Quest_arr[7].quest_stats = Move_count;
         Quest_arr[8].quest_stats = VIP_count;
-        Quest_arr[9].quest_stats = (int)totaldough;
-        Quest_arr[10].quest_stats = (int)total_mandoo_sellcount;
+        Quest_arr[9].quest_stats = totaldough;
+        Quest_arr[10].quest_stats = total_mandoo_sellcount;
         Quest_arr[11].quest_stats = Fever_count;
         Quest_arr[12].quest_stats = ADdough_count;
         Quest_arr[13].quest_stats = h.script._upgradeVC.upgrade_arr[6].level;
         Quest_arr[14].quest_stats = subwork_count;
-        Quest_arr[15].quest_stats = (int)totaldough;
+        Quest_arr[15].quest_stats = totaldough;
         
         // A quest that has reached its goal but is not claimed shows its alarm; a claimed one is
         // shown as complete.
