@@ -68,7 +68,7 @@ public class QuestVC : MonoBehaviour
         Quest_arr[10].quest_stats = total_mandoo_sellcount;
         Quest_arr[11].quest_stats = Fever_count;
         Quest_arr[12].quest_stats = ADdough_count;
-        Quest_arr[13].quest_stats = h.script._upgradeVC.upgrade_arr[6].level;
+        Quest_arr[13].quest_stats = h.script._upgradeVC.upgrade_arr[(int)upgrade.계약창].level;
         Quest_arr[14].quest_stats = subwork_count;
         Quest_arr[15].quest_stats = totaldough;
         

@@ -83,13 +83,13 @@ public class UpgradeVC : MonoBehaviour
         }
         // The truck sprite is indexed by upgrade 6's level, so truck_IMG_arr needs level_max + 1
         // entries.
-        foodtruck.GetComponent<Image>().sprite = truck_IMG_arr[upgrade_arr[6].level];
+        foodtruck.GetComponent<Image>().sprite = truck_IMG_arr[upgrade_arr[(int)upgrade.계약창].level];
 
-        HUD_produceLevel.text = string.Format("{0}", upgrade_arr[0].level.ToString());
-        HUD_sellLevel.text = string.Format("{0}", upgrade_arr[1].level.ToString());
+        HUD_produceLevel.text = string.Format("{0}", upgrade_arr[(int)upgrade.제조속도].level.ToString());
+        HUD_sellLevel.text = string.Format("{0}", upgrade_arr[(int)upgrade.판매주기].level.ToString());
 
-        HUD_under_produceLevel.text = string.Format("{0}{1}", h.script._world.lang.getString("ui_produce_employee"), upgrade_arr[0].level.ToString());
-        HUD_under_sellLevel.text = string.Format("{0}{1}", h.script._world.lang.getString("ui_sell_employee"), upgrade_arr[1].level.ToString());
+        HUD_under_produceLevel.text = string.Format("{0}{1}", h.script._world.lang.getString("ui_produce_employee"), upgrade_arr[(int)upgrade.제조속도].level.ToString());
+        HUD_under_sellLevel.text = string.Format("{0}{1}", h.script._world.lang.getString("ui_sell_employee"), upgrade_arr[(int)upgrade.판매주기].level.ToString());
         h.script._world.check_dough();
         h.script._questVC.check_Quest();
         h.script._subworkVC.check_subwork();
@@ -103,7 +103,7 @@ public class UpgradeVC : MonoBehaviour
     {
         // This method raises the level without checking level_max; btn_upgrade_produce checks it
         // before showing the ad.
-        h.script._upgradeVC.upgrade_arr[0].level++;
+        h.script._upgradeVC.upgrade_arr[(int)upgrade.제조속도].level++;
 
         h.script._world.system_POP(4);
 
@@ -115,7 +115,7 @@ public class UpgradeVC : MonoBehaviour
     }
     public void upgrade_sell(int num)
     {
-        h.script._upgradeVC.upgrade_arr[1].level++;
+        h.script._upgradeVC.upgrade_arr[(int)upgrade.판매주기].level++;
         h.script._world.system_POP(5);
 
         if (num.Equals(0))
@@ -129,7 +129,7 @@ public class UpgradeVC : MonoBehaviour
     {
         if (h.script._world.AD_delay.Equals(0))
         {
-            if (h.script._upgradeVC.upgrade_arr[0].level < upgrade_arr[0].level_max)
+            if (h.script._upgradeVC.upgrade_arr[(int)upgrade.제조속도].level < upgrade_arr[(int)upgrade.제조속도].level_max)
             {
                 h.script._unityads.ShowRewardedAd(2);
             }
@@ -147,7 +147,7 @@ public class UpgradeVC : MonoBehaviour
     {
         if (h.script._world.AD_delay.Equals(0))
         {
-            if (h.script._upgradeVC.upgrade_arr[1].level < upgrade_arr[1].level_max)
+            if (h.script._upgradeVC.upgrade_arr[(int)upgrade.판매주기].level < upgrade_arr[(int)upgrade.판매주기].level_max)
             {
 
                 h.script._unityads.ShowRewardedAd(3);

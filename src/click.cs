@@ -112,12 +112,12 @@ public class click : MonoBehaviour {
             h.script._world.field_num[spot].mandoo_num = getmandoo[random];
         }
         else if(bun.Equals(1)) {
-            h.script._obj_pool.Get(h.script._mandoo_stats.mandoo_arr[42].mandoo_object.name, h.script._world.position_arr[spot].transform.position,1);
-            h.script._world.field_num[spot].mandoo_num = 42;
+            h.script._obj_pool.Get(h.script._mandoo_stats.mandoo_arr[(int)mandooname.골든주1].mandoo_object.name, h.script._world.position_arr[spot].transform.position,1);
+            h.script._world.field_num[spot].mandoo_num = (int)mandooname.골든주1;
         }
         else {
-            h.script._obj_pool.Get(h.script._mandoo_stats.mandoo_arr[43].mandoo_object.name, h.script._world.position_arr[spot].transform.position,1);
-            h.script._world.field_num[spot].mandoo_num = 43;
+            h.script._obj_pool.Get(h.script._mandoo_stats.mandoo_arr[(int)mandooname.골든주2].mandoo_object.name, h.script._world.position_arr[spot].transform.position,1);
+            h.script._world.field_num[spot].mandoo_num = (int)mandooname.골든주2;
         }
         // mandoo_able 1 is what click_field and check_sellCompletion test for.
         h.script._world.field_num[spot].mandoo_able = 1;

@@ -86,8 +86,8 @@ public class world_stats : MonoBehaviour {
     /// </summary>
     void Update() {
         float rate = Time.deltaTime * h.script._setupVC.pause_Auto;
-        produce_time += rate * upgrade_effect(0) * (1 + h.script._move.produce_rate_moveUp);
-        sell_time += rate * upgrade_effect(1) * (1 + h.script._move.sell_rate_moveUp);
+        produce_time += rate * upgrade_effect((int)upgrade.제조속도) * (1 + h.script._move.produce_rate_moveUp);
+        sell_time += rate * upgrade_effect((int)upgrade.판매주기) * (1 + h.script._move.sell_rate_moveUp);
         if (produce_time >= 1) {
             produce_time -= 1;
             click_collider.gameObject.SendMessage("OnMouseDown");
