@@ -103,8 +103,8 @@ public class UnityAdsHelper : MonoBehaviour
             {
                 // This holds how much dough is missing from capacity. With capacity 160, dough_now
                 // 100 and refill_dough 40, all 40 are used and dough_now becomes 140.
-                int useless = ((int)(h.script._upgradeVC.upgrade_arr[2].basic_effect + h.script._upgradeVC.upgrade_arr[2].level01_up_effect * h.script._upgradeVC.upgrade_arr[2].level) - h.script._world.dough_now);
-                if (useless > h.script._world.refill_dough)
+                int shortfall = ((int)(h.script._upgradeVC.upgrade_arr[2].basic_effect + h.script._upgradeVC.upgrade_arr[2].level01_up_effect * h.script._upgradeVC.upgrade_arr[2].level) - h.script._world.dough_now);
+                if (shortfall > h.script._world.refill_dough)
                 {
                     h.script._world.dough_now += h.script._world.refill_dough;
                     h.script._world.refill_dough = 0;
@@ -114,7 +114,7 @@ public class UnityAdsHelper : MonoBehaviour
                     // The stock covers the gap, so dough_now is set to the capacity and only the
                     // gap is taken from refill_dough.
                     h.script._world.dough_now = (int)(h.script._upgradeVC.upgrade_arr[2].basic_effect + h.script._upgradeVC.upgrade_arr[2].level01_up_effect * h.script._upgradeVC.upgrade_arr[2].level);
-                    h.script._world.refill_dough -= useless;
+                    h.script._world.refill_dough -= shortfall;
                 }
                 h.script._world.effect_sound_play(3);
                 h.script._world.system_POP(10);

@@ -67,7 +67,7 @@ public class UpgradeVC : MonoBehaviour
                     upgrade_arr[i].btn_text_title.text = h.script._world.lang.getString("upgrade_btn1");
                     // The price rises linearly, first_up_price * (1 + 3 * level). For example, a
                     // first price of 1000 at level 2 costs 7000.
-                    upgrade_arr[i].text_btn_price.text = string.Format("{0}", Currency.currency((long)(upgrade_arr[i].first_up_price + (upgrade_arr[i].first_up_price * (upgrade_arr[i].level * 3)))));
+                    upgrade_arr[i].text_btn_price.text = string.Format("{0}", Currency.currency(upgrade_arr[i].first_up_price + (upgrade_arr[i].first_up_price * (upgrade_arr[i].level * 3))));
                 }
                 else
                 {
